@@ -4,11 +4,11 @@ public class Coin : MonoBehaviour
 {
     AudioSource audioSource;
 
-    private GM script1;
+    private GM gm;
     // Start is called before the first frame update
     void Start()
     {
-        script1 = GameObject.Find("GM").GetComponent<GM>();
+        gm = GameObject.Find("GM").GetComponent<GM>();
     }
 
     // Update is called once per frame
@@ -19,8 +19,8 @@ public class Coin : MonoBehaviour
     {
         if (collision.tag == "Player")
         {
-            script1.Get = true;
-            script1.CoinNum++;
+            gm.Get = true;
+            gm.CoinNum++;
 
             Destroy(gameObject);
         }

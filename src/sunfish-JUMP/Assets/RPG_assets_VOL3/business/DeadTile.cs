@@ -2,10 +2,10 @@ using UnityEngine;
 
 public class DeadTile : MonoBehaviour
 {
-    private GM script1;
+    private GM gm;
     void Start()
     {
-        script1 = GameObject.Find("GM").GetComponent<GM>();
+        gm = GameObject.Find("GM").GetComponent<GM>();
     }
 
     void Update()
@@ -16,7 +16,7 @@ public class DeadTile : MonoBehaviour
     {
         if (collision.tag == "Player")
         {
-            script1.DeadTileTatch = true;
+            gm.DeadTileTatch = true;
         }
 
     }

@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class SpeedUpArea : MonoBehaviour
 {
-    private Player script;
+    private Player player;
     // Start is called before the first frame update
     void Start()
     {
-        script = GameObject.Find("Neko").GetComponent<Player>();
+        player = GameObject.Find("Neko").GetComponent<Player>();
     }
 
     // Update is called once per frame
@@ -18,7 +18,7 @@ public class SpeedUpArea : MonoBehaviour
     {
         if (collision.tag == "Player")
         {
-            script.isSpeedArea = true;
+            player.isSpeedArea = true;
         }
 
     }
@@ -26,7 +26,7 @@ public class SpeedUpArea : MonoBehaviour
     {
         if (collision.tag == "Player")
         {
-            script.isSpeedArea = false;
+            player.isSpeedArea = false;
         }
 
     }

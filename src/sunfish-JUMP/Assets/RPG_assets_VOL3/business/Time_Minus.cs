@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class Time_Minus : MonoBehaviour
 {
-    private GM script1;
+    private GM gm;
     // Start is called before the first frame update
     void Start()
     {
-        script1 = GameObject.Find("GM").GetComponent<GM>();
+        gm = GameObject.Find("GM").GetComponent<GM>();
     }
 
     // Update is called once per frame
@@ -18,8 +18,8 @@ public class Time_Minus : MonoBehaviour
     {
         if (collision.tag == "Player")
         {
-            script1.GetTimer = true;
-            script1.KeikaTime00 += 10;
+            gm.GetTimer = true;
+            gm.KeikaTime00 += 10;
 
             Destroy(gameObject);
         }
