@@ -41,9 +41,9 @@ public class GM : MonoBehaviour
     [SerializeField] private bool isStageClear;
     [SerializeField] private bool isStageMiss;
     [SerializeField] private bool isStageSafe;
-    private bool one1 = false;
-    private bool one2 = false;
-    private bool one3 = false;
+    private bool isClearStarted = false;
+    private bool isMissStarted = false;
+    private bool isSafeStarted = false;
 
     public float KeikaTime00 = 0;
     // Start is called before the first frame update
@@ -106,9 +106,9 @@ public class GM : MonoBehaviour
             SeigenTime = 100;
             KeikaTime00 = 0;
             StageText.text = "";
-            one1 = false;
-            one2 = false;
-            one3 = false;
+            isClearStarted = false;
+            isMissStarted = false;
+            isSafeStarted = false;
             isStageStart = false;
             DeadTileTatch = false;
         }
@@ -138,7 +138,7 @@ public class GM : MonoBehaviour
             {
                 StageText.text = ("CLEAR");
             }
-            if (!one1)
+            if (!isClearStarted)
             {
                 audioSource.PlayOneShot(Clearsound);
                 StartCoroutine("Clear");
@@ -147,7 +147,7 @@ public class GM : MonoBehaviour
         if (isStageMiss)
         {
             StageText.text = ("MISS");
-            if (!one2)
+            if (!isMissStarted)
             {
                 StartCoroutine("Miss");
             }
@@ -155,7 +155,7 @@ public class GM : MonoBehaviour
         if (isStageSafe)
         {
             StageText.text = ("SAFE");
-            if (!one3)
+            if (!isSafeStarted)
             {
                 StartCoroutine("Safe");
             }
@@ -166,7 +166,7 @@ public class GM : MonoBehaviour
     IEnumerator Clear()
     {
 
-        one1 = true;
+        isClearStarted = true;
         yield return new WaitForSeconds(3f);
         if (Stage == 9)
         {
@@ -180,7 +180,7 @@ public class GM : MonoBehaviour
     IEnumerator Miss()
     {
         audioSource.PlayOneShot(Misssound);
-        one2 = true;
+        isMissStarted = true;
         yield return new WaitForSeconds(3f);
        
         if(Stage != 0)
@@ -196,7 +196,7 @@ public class GM : MonoBehaviour
     IEnumerator Safe()
     {
         audioSource.PlayOneShot(Misssound);
-        one3 = true;
+        isSafeStarted = true;
         yield return new WaitForSeconds(3f);
 
         Stage = Stage;
