@@ -20,7 +20,7 @@ public class TilteGM : MonoBehaviour
 
     public void OnClickS()
     {
-        UnityEngine.SceneManagement.SceneManager.LoadScene("main");
+        SceneManager.LoadScene("main");
     }
 
     public void Setu()
